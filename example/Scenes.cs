@@ -33,7 +33,7 @@ public static class Scenes
         }
     }
 
-    static void MainMenu()
+    public static void MainMenu()
     {
         Sound();
         var menu = Make("MainMenu").AddComponent<MainMenuScript>();
@@ -56,13 +56,13 @@ public static class Scenes
         lockOverlay.menu = menu;
     }
 
-    static void Loading()
+    public static void Loading()
     {
         var loading = Make("Loading").AddComponent<Loading>();
         loading.LoadingFiller = Make("Filler", loading.transform).AddComponent<Image>();
     }
 
-    static void GamePlay()
+    public static void GamePlay()
     {
         Sound();
         var canvas = Make("Canvas", null, "Menu");

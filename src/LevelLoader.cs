@@ -12,7 +12,7 @@ public class LevelLoader : MonoBehaviour {
         // Selected_Level is 1-based, and both arrays need one entry per level; a value of 0 or one
         // past the end throws.
         Instantiate(levelsArray[Constant.Selected_Level - 1], new Vector3(0, 0, 0), Quaternion.identity);
-		if(Constant.currentLevel == 14)
+		if(Constant.Selected_Level == 14)
 		{
 			CurshedCount.SetActive (true);
 			currentcurshed.SetActive (true);

@@ -1,0 +1,52 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class SurvivalTests : GameTest
+{
+    // The example's GamePlay scene with a survival level as level 14: one truck in the arena,
+    // eight in the truck list.
+    static FreeModeHandler PlaySurvival()
+    {
+        Engine.RegisterScene(Constant.GameplayScreen, () =>
+        {
+            Scenes.GamePlay();
+            var level = Engine.Prefab("Survival");
+            var handler = level.AddComponent<FreeModeHandler>();
+            handler.WaveTask = new[] { 1, 1, 1, 1, 1 };
+            var trucks = Engine.Prefab("Trucks");
+            handler.EnemyTrucks = Enumerable.Range(0, 8).Select(i => Scenes.Truck("Truck " + i, trucks.transform, new Vector3()).transform).ToArray();
+            handler.GarageAnimator = Make("GarageDoor", level.transform).AddComponent<Animator>();
+            handler.GargeCamera = Make("GarageCamera", level.transform, active: false);
+            handler.Spwaningpos1 = Make("Spawn 1", level.transform).transform;
+            handler.Spwaningpos1.position = new Vector3(5, 0, 50);
+            Scenes.Truck("Arena Truck", level.transform, new Vector3());
+            var loader = Object.FindObjectOfType<LevelLoader>();
+            loader.levelsArray = new Transform[14];
+            loader.levelsArray[13] = level.transform;
+            loader.PlayerPOs = new Vector3[14];
+        });
+        Constant.Selected_Level = 14;
+        SceneManager.LoadScene(Constant.GameplayScreen);
+        Engine.Run(0.1f);
+        return Object.FindObjectOfType<FreeModeHandler>();
+    }
+
+    static string Shown(GameObject counter)
+    {
+        return counter.transform.GetChild(0).GetComponent<Text>().text;
+    }
+
+    [Fact]
+    public void SurvivalStartsWhileItsLevelIsLocked()
+    {
+        Constant.currentLevel = 3;
+        PlayerPrefs.SetInt("DestoryCounter", 7);
+        var handler = PlaySurvival();
+        Assert.True(handler.Countertext.activeSelf && handler.CurrentCounterText.activeSelf);
+        Assert.Equal("7", Shown(handler.Countertext));
+        Assert.Equal("0", Shown(handler.CurrentCounterText));
+    }
+}
