@@ -13,24 +13,20 @@ public abstract class GameTest
         PlayerPrefs.DeleteAll();
         Constant.currentLevel = 1;
         Constant.NumberOfLeveUnlock = 1;
-        Constant.Selected_Level = 0;
+        Constant.Selected_Level = 1;
         Constant.EnemyTaskLevelBase = 0;
+        Scenes.Register();
     }
 
-    // Loads a scene that build makes, and runs its first frame.
-    protected static void Load(string name, System.Action build)
+    // Loads one of the example's scenes and runs its first frame, where Start runs.
+    protected static void Load(string name)
     {
-        Engine.RegisterScene(name, build);
         SceneManager.LoadScene(name);
-        Engine.Run(Engine.Step);
-        Engine.Run(Engine.Step);
+        Engine.Run(2 * Engine.Step);
     }
 
     protected static GameObject Make(string name, Transform parent = null, string tag = "Untagged", bool active = true)
     {
-        var go = new GameObject(name) { tag = tag };
-        go.transform.parent = parent;
-        go.SetActive(active);
-        return go;
+        return Scenes.Make(name, parent, tag, active);
     }
 }

@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -29,8 +28,7 @@ public class SurvivalTests : GameTest
             loader.PlayerPOs = new Vector3[14];
         });
         Constant.Selected_Level = 14;
-        SceneManager.LoadScene(Constant.GameplayScreen);
-        Engine.Run(0.1f);
+        Load(Constant.GameplayScreen);
         return Object.FindObjectOfType<FreeModeHandler>();
     }
 
@@ -48,5 +46,28 @@ public class SurvivalTests : GameTest
         Assert.True(handler.Countertext.activeSelf && handler.CurrentCounterText.activeSelf);
         Assert.Equal("7", Shown(handler.Countertext));
         Assert.Equal("0", Shown(handler.CurrentCounterText));
+    }
+
+    [Fact]
+    public void ClearedWaveBringsTrucksAndHealsThePlayer()
+    {
+        var handler = PlaySurvival();
+        var player = GameObject.FindGameObjectWithTag("Player").GetComponent<HealthScript>();
+        player.currentHealth = 40;
+        GameObject.FindGameObjectWithTag("Enemy").GetComponent<HealthScript>().Damage(100);
+        Engine.Run(4.5f);
+        Assert.True(handler.GargeCamera.activeSelf);
+        Assert.False(handler.MainCamera.activeSelf);
+        var spawned = Object.FindObjectsOfType<HealthScript>().Single(h => h.CompareTag("Enemy"));
+        Assert.StartsWith("Truck ", spawned.name);
+        Assert.Equal(handler.Spwaningpos1.position, spawned.transform.position);
+        Assert.Equal("1", Shown(handler.CurrentCounterText));
+        Engine.Run(6f);
+        Assert.True(handler.MainCamera.activeSelf);
+        Assert.Equal(52, player.currentHealth);
+
+        // Leaving the scene disables the handler, which saves the counter for the next run.
+        Load(Constant.GameplayScreen);
+        Assert.Equal("1", Shown(Object.FindObjectOfType<FreeModeHandler>().Countertext));
     }
 }
