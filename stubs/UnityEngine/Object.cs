@@ -183,7 +183,6 @@ namespace UnityEngine
             set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
         }
 
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
     }
