@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class BuildTests : GameTest
 {

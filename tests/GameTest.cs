@@ -24,9 +24,4 @@ public abstract class GameTest
         SceneManager.LoadScene(name);
         Engine.Run(2 * Engine.Step);
     }
-
-    protected static GameObject Make(string name, Transform parent = null, string tag = "Untagged", bool active = true)
-    {
-        return Scenes.Make(name, parent, tag, active);
-    }
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class RobotTests : GameTest
 {
@@ -21,11 +22,12 @@ public class RobotTests : GameTest
         robot.AddComponent<Rigidbody>();
         robot.AddComponent<BoxCollider>();
         var ai = robot.AddComponent<RbotAI>();
-        ai.patrolWayPoints = waypoints.Select(p => Make("Waypoint").transform).ToArray();
-        for (int i = 0; i < waypoints.Length; i++)
+        ai.patrolWayPoints = waypoints.Select(p =>
         {
-            ai.patrolWayPoints[i].position = waypoints[i];
-        }
+            var waypoint = Make("Waypoint").transform;
+            waypoint.position = p;
+            return waypoint;
+        }).ToArray();
         ai.m_muzzle = Make("Muzzle", robot.transform).transform;
         ai.m_shotPrefab = Engine.Prefab("Shot");
         ai.bloodParticle = Engine.Prefab("Blood");
