@@ -122,7 +122,7 @@ public class FreeModeHandler : MonoBehaviour
         // Integer Range excludes the maximum, giving 0..7, so EnemyTrucks needs at least eight
         // entries.
         RandomTruck = Random.Range(0, 8);
-        DifficultyNumber = Random.Range(0, 2);
+        DifficultyNumber = Random.Range(0, 3);
         StartCoroutine(HidegarageAnimation());
     }
 

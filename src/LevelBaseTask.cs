@@ -59,7 +59,7 @@ public class LevelBaseTask : MonoBehaviour {
     IEnumerator Showgarage()
     {
         yield return new WaitForSeconds(1f);
-        if (Constant.currentLevel == 4 || Constant.currentLevel == 7)
+        if (Constant.Selected_Level == 4 || Constant.Selected_Level == 7)
         {
             // Inside the coroutines, index has already been advanced, so index-1 is the garage car
             // for the wave just unlocked.

@@ -103,15 +103,15 @@ public class RbotAI : MonoBehaviour {
 
         // Applied after totalHealth was captured, so totalHealth keeps the inspector value. Levels
         // 2, 4-5 and 6-7 are overridden; any other level keeps currentHealth as set.
-        if (Constant.currentLevel == 2)
+        if (Constant.Selected_Level == 2)
         {
             currentHealth = 200;
         }
-        else if(Constant.currentLevel >= 4 && Constant.currentLevel < 6)
+        else if(Constant.Selected_Level >= 4 && Constant.Selected_Level < 6)
         {
             currentHealth = 400;
         }
-        else if(Constant.currentLevel >= 6 && Constant.currentLevel < 8)
+        else if(Constant.Selected_Level >= 6 && Constant.Selected_Level < 8)
         {
             currentHealth = 600;
         }
@@ -198,9 +198,15 @@ public class RbotAI : MonoBehaviour {
 		if (!isAlwaysTracking && Vector3.Distance (Player.transform.position, transform.position) > rangeDistance * 1.5f) {
 			isStartTracking = false;
 			isReached = false;
-			isPatrolling = true;
+			// Without waypoints there is no patrol to resume, so the robot idles as in Awake.
+			isPatrolling = patrolWayPoints.Length > 0;
 			nav.stoppingDistance = 0f;
-			InitAgent ();
+			if (isPatrolling) {
+				InitAgent ();
+			} else {
+				ani.CrossFade ("Idle");
+				nav.enabled = false;
+			}
 		} else {
 			// Still farther than the stopping distance, so keep moving.
 			if (nav.remainingDistance > nav.stoppingDistance) {
@@ -302,7 +308,8 @@ public class RbotAI : MonoBehaviour {
     }
 
     /// <summary>
-    /// Once isDied is set, a later call plays the death sequence instead of taking damage.
+    /// The hit that kills plays the death sequence, and so does any later call instead of taking
+    /// damage.
     /// </summary>
     public void GotHit (int healthReduce) {
         if (isDied)
@@ -315,15 +322,16 @@ public class RbotAI : MonoBehaviour {
         currentHealth -= healthReduce;
         if (currentHealth > 0)
         {
-            // Shrinks the bar relative to the health left. Fill 1 at health 90 becomes 1 - 2/90 ≈
-            // 0.978. Skipped at 0 or below, which also avoids dividing by zero.
-            RoboHealthFrontImage.fillAmount -= 2f * (RoboHealthFrontImage.fillAmount / currentHealth);
+            // Shrinks the bar by the share of the health before the hit that was lost. Fill 1 at
+            // health 100 becomes 0.9 after a hit of 10. Skipped at 0 or below.
+            RoboHealthFrontImage.fillAmount -= healthReduce * (RoboHealthFrontImage.fillAmount / (currentHealth + healthReduce));
             print("current values is..." + currentHealth);
             print("values is..." + RoboHealthFrontImage.fillAmount);
         }
         print("HEalth is ..." + currentHealth);
         if (currentHealth<= 0) {
 			isDied = true;
+			showDeathAnimation();
 		}
 		// Runs on every hit, not only on death.
 		GetComponent<BoxCollider> ().enabled = false;
@@ -417,26 +425,26 @@ public class RbotAI : MonoBehaviour {
 		if ((PlayerHealthScript != null) && PlayerHealthScript.Isdead) {
 			isStartTracking = false;
 			isReached = false;
-			isPatrolling = true;
+			isPatrolling = patrolWayPoints.Length > 0;
 			isHitting = false;
 		} else {
 			if (isReached && !isDied && !isGotHit) {
 				isHitting = true;
 				switch (Random.Range (0, 10000) % 3) {
 				case 0:
-					if (ani.IsPlaying ("running") || ani.IsPlaying ("Idle") || ani.IsPlaying ("walk")) {
+					if (ani.IsPlaying ("runing") || ani.IsPlaying ("Idle") || ani.IsPlaying ("walk")) {
 						ani.CrossFade ("CrossPunch");
 					}
 					mSoundManager.PlaySound (10);
 					break;
 				case 1:
-					if (ani.IsPlaying ("running") || ani.IsPlaying ("Idle") || ani.IsPlaying ("walk")) {
+					if (ani.IsPlaying ("runing") || ani.IsPlaying ("Idle") || ani.IsPlaying ("walk")) {
 						ani.CrossFade ("Kick");
 					}
 					mSoundManager.PlaySound (11);
 					break;
 				case 2:
-					if (ani.IsPlaying ("running") || ani.IsPlaying ("Idle") || ani.IsPlaying ("walk")) {
+					if (ani.IsPlaying ("runing") || ani.IsPlaying ("Idle") || ani.IsPlaying ("walk")) {
 						ani.CrossFade ("PunchOnGround");
 					}
 					mSoundManager.PlaySound (10);

@@ -19,6 +19,8 @@ public class LevelTests : GameTest
     public void ClearingAWaveBringsTheNextThroughTheGarage()
     {
         Load(Constant.GameplayScreen);
+        // Level 1 played while progress stands at level 4: its garage car has no robot intro.
+        Constant.currentLevel = 4;
         var task = Object.FindObjectOfType<LevelBaseTask>();
         var hud = Object.FindObjectOfType<GamePlayHud>();
         var waiting = Make("Wave 2 car", active: false);
@@ -50,7 +52,9 @@ public class LevelTests : GameTest
     public void GarageCarTurnsIntoRobotOnLevelFour()
     {
         Load(Constant.GameplayScreen);
-        Constant.Selected_Level = Constant.currentLevel = 4;
+        // Level 4 replayed after level 5 is reached.
+        Constant.Selected_Level = 4;
+        Constant.currentLevel = 5;
         var task = Object.FindObjectOfType<LevelBaseTask>();
         var robot = Make("Robot", task.transform, active: false);
         var animator = robot.AddComponent<Animator>();

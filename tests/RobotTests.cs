@@ -72,6 +72,26 @@ public class RobotTests : GameTest
     }
 
     [Fact]
+    public void WithoutWaypointsItIdlesOnceThePlayerGetsAway()
+    {
+        var robot = Robot(new Vector3(0, 0, 2));
+        Engine.Run(0.5f);
+        Assert.True(robot.isStartTracking);
+        player.transform.position = new Vector3(0, 0, 10);
+        Engine.Run(0.5f);
+        Assert.False(robot.isStartTracking || robot.isPatrolling);
+        Assert.True(robot.GetComponent<Animation>().IsPlaying("Idle"));
+
+        // Nor does it patrol once the player it chased is dead.
+        player.transform.position = new Vector3(0, 0, 2);
+        Engine.Run(0.5f);
+        player.transform.position = new Vector3(0, 0, 4);
+        player.GetComponent<HealthScript>().Damage(1000);
+        Engine.Run(7f);
+        Assert.False(robot.isStartTracking || robot.isPatrolling);
+    }
+
+    [Fact]
     public void StandsAndFiresOneShotAtATimeFromAfar()
     {
         var robot = Robot(new Vector3(0, 0, 30));
@@ -88,16 +108,14 @@ public class RobotTests : GameTest
     [Fact]
     public void HitsLowerItsHealthUntilDeathCompletesTheLevel()
     {
+        // Level 1 played while progress stands at level 2: the robot keeps its own health.
+        Constant.currentLevel = 2;
         var robot = Robot(new Vector3(0, 0, -500));
         robot.GotHit(10);
         Assert.Equal(90, robot.currentHealth);
-        Assert.Equal(1 - 2f / 90, robot.RoboHealthFrontImage.fillAmount, 4);
+        Assert.Equal(0.9f, robot.RoboHealthFrontImage.fillAmount, 4);
         robot.GotHit(95);
-        var hud = Object.FindObjectOfType<GamePlayHud>();
-        Assert.True(robot.isDied);
-        Assert.False(hud.LevelCompleteDialog.activeSelf);
-        robot.GotHit(1);
-        Assert.True(hud.LevelCompleteDialog.activeSelf);
+        Assert.True(robot.isDied && Object.FindObjectOfType<GamePlayHud>().LevelCompleteDialog.activeSelf);
         Engine.Run(3.1f);
         Assert.False(robot.GetComponent<NavMeshAgent>().enabled);
     }

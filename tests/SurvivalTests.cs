@@ -22,6 +22,10 @@ public class SurvivalTests : GameTest
             handler.GargeCamera = Make("GarageCamera", level.transform, active: false);
             handler.Spwaningpos1 = Make("Spawn 1", level.transform).transform;
             handler.Spwaningpos1.position = new Vector3(5, 0, 50);
+            handler.Spwaningpos2 = Make("Spawn 2", level.transform).transform;
+            handler.Spwaningpos2.position = new Vector3(0, 0, 50);
+            handler.Spwaningpos3 = Make("Spawn 3", level.transform).transform;
+            handler.Spwaningpos3.position = new Vector3(-5, 0, 50);
             Scenes.Truck("Arena Truck", level.transform, new Vector3());
             var loader = Object.FindObjectOfType<LevelLoader>();
             loader.levelsArray = new Transform[14];
@@ -59,9 +63,12 @@ public class SurvivalTests : GameTest
         Engine.Run(4.5f);
         Assert.True(handler.GargeCamera.activeSelf);
         Assert.False(handler.MainCamera.activeSelf);
-        var spawned = Object.FindObjectsOfType<HealthScript>().Single(h => h.CompareTag("Enemy"));
-        Assert.StartsWith("Truck ", spawned.name);
-        Assert.Equal(handler.Spwaningpos1.position, spawned.transform.position);
+        // The first wave takes one truck, or three on a hard wave, from the first spawn points.
+        var spawned = Object.FindObjectsOfType<HealthScript>().Where(h => h.CompareTag("Enemy")).ToArray();
+        Assert.Equal(Constant.EnemyTaskLevelBase, spawned.Length);
+        Assert.All(spawned, truck => Assert.StartsWith("Truck ", truck.name));
+        var spawns = new[] { handler.Spwaningpos1, handler.Spwaningpos2, handler.Spwaningpos3 }.Take(spawned.Length);
+        Assert.Equal(spawns.Select(p => p.position.x).OrderBy(x => x), spawned.Select(t => t.transform.position.x).OrderBy(x => x));
         Assert.Equal("1", Shown(handler.CurrentCounterText));
         Engine.Run(6f);
         Assert.True(handler.MainCamera.activeSelf);
