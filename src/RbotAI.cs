@@ -469,7 +469,7 @@ public class RbotAI : MonoBehaviour {
     IEnumerator StartFiring()
     {
         yield return new WaitForSeconds(3f);
-        GameObject go = Instantiate(m_shotPrefab, m_muzzle.position, m_muzzle.rotation) as GameObject;
+        GameObject go = Instantiate(m_shotPrefab, m_muzzle.position, m_muzzle.rotation);
         Destroy(go, 3);
         once = false;
         StopCoroutine(StartFiring());
