@@ -126,8 +126,7 @@ public static class Constant {
     {
         // GetInt returns 0 for a missing key, so music reads as off until SetMusicStatus has run
         // once. Only a stored 1 counts as on.
-        var state = PlayerPrefs.GetInt(MenuMusic);
-        if (state == 1)
+        if (PlayerPrefs.GetInt(MenuMusic) == 1)
         {
             return true;
         }
@@ -146,8 +145,7 @@ public static class Constant {
     public static bool GetSoundStatus()
     {
         // A missing key reads as 0, so sound is off until a value has been saved.
-        var state = PlayerPrefs.GetInt(Sound);
-        if (state == 1)
+        if (PlayerPrefs.GetInt(Sound) == 1)
         {
             return true;
         }
@@ -166,8 +164,7 @@ public static class Constant {
     public static bool GetRateUsStatus()
     {
         // Returns false until SetRateUsStatus(true) has been called.
-        var state = PlayerPrefs.GetInt(RateUs);
-        if (state == 1)
+        if (PlayerPrefs.GetInt(RateUs) == 1)
         {
             return true;
         }
