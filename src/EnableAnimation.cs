@@ -5,11 +5,6 @@ public class EnableAnimation : MonoBehaviour
 {
     public GameObject AnimatedRoboCamera;
 
-	public EnableAnimation ()
-	{
-
-	}
-
 	// Use this for initialization
 	void OnEnable () 
 	{

@@ -39,12 +39,6 @@ public class FreeModeHandler : MonoBehaviour
 
     public int counter;
 
-    public FreeModeHandler ()
-	{
-        
-
-	}
-
 	// Use this for initialization
 	void Start () 
 	{
