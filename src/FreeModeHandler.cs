@@ -30,7 +30,6 @@ public class FreeModeHandler : MonoBehaviour
     public Text KillCount;
     public int Currentkill;
 
-    //NewSKinUnlock
     public LevelLoader Level_loader; 
 
     //destory counter
@@ -55,7 +54,6 @@ public class FreeModeHandler : MonoBehaviour
 
         EnemyWaves = WaveTask.Length;
 
-        //NewSKinUnlock
 		Level_loader = FindObjectOfType<LevelLoader>().GetComponent<LevelLoader> ();
 
         //destory counter
