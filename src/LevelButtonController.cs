@@ -37,9 +37,9 @@ public class LevelButtonController : MonoBehaviour {
 			}
 		}
 		if (IsHighLevel) {
-			// Below level 30, high buttons follow the NumberOfLeveUnlock count; from 30 on, they
-			// follow currentLevel.
-			if (Constant.currentLevel < 30) {
+			// Below the last level, high buttons follow the NumberOfLeveUnlock count; from it on,
+			// they follow currentLevel.
+			if (Constant.currentLevel < Constant.totalLevel) {
 				if (Constant.NumberOfLeveUnlock >= level) {
 					gameObject.GetComponent<Button> ().interactable = true;
 					LevelText.gameObject.SetActive (true);

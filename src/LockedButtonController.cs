@@ -65,7 +65,7 @@ public class LockedButtonController : MonoBehaviour {
 
         if (IsHighLevel)
         {
-            if (Constant.currentLevel < 30)
+            if (Constant.currentLevel < Constant.totalLevel)
             {
                 if (Constant.NumberOfLeveUnlock >= level)
                 {
