@@ -19,7 +19,7 @@ public class HealthScript : MonoBehaviour {
     GamePlayHud Menu;
     public GameObject BackCameraObject;
     bool isBackCameraOn;
-    Vector3 pos;
+    Vector3 healthBarScale;
     public LevelLoader Level_loader;
     public FreeModeHandler FreeMode_script;
 
@@ -49,11 +49,11 @@ public class HealthScript : MonoBehaviour {
         currentHealth -= damage;
         if (this.gameObject.tag == "Enemy")
         {
-            pos = HealthBar.transform.localScale;
+            healthBarScale = HealthBar.transform.localScale;
             // Health bar length is the health fraction on the z axis, e.g. 30 of 120 gives a scale
             // of 0.25; it goes negative once health drops below zero.
-            pos.z = currentHealth / startingHealth;
-            HealthBar.transform.localScale = pos;
+            healthBarScale.z = currentHealth / startingHealth;
+            HealthBar.transform.localScale = healthBarScale;
             // The enabled check makes an enemy count toward the wave only once, because this
             // component is disabled a few lines below. Exactly zero health is not a kill.
             if (currentHealth < 0 && this.gameObject.GetComponent<HealthScript>().enabled)
